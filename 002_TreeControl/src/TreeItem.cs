@@ -1,0 +1,123 @@
+namespace TreeControl
+{
+    using System.Collections.Generic;
+    using System.Drawing;
+
+    /// <summary>
+    /// A node with a fixed position. Its rectangle grows to cover its children as they are added,
+    /// and it never moves after construction.
+    /// </summary>
+    public class TreeItem
+    {
+        private string myName;
+
+        /// <summary>
+        /// Gets the display name.
+        /// </summary>
+        public string Name
+        {
+            get => myName; set => myName = value;
+        }
+
+        private string myId;
+
+        /// <summary>
+        /// Gets the UIAutomationIdProperty.
+        /// </summary>
+        public string Id
+        {
+            get => myId; set => myId = value;
+        }
+
+        /// <summary>
+        /// Holds the list of <see cref="TreeItem"/> child nodes.
+        /// </summary>
+        private List<TreeItem> myItems = new List<TreeItem>();
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="TreeItem"/> class.
+        /// </summary>
+        /// <param name="id">The UIAutomationIdProperty.</param>
+        /// <param name="name">The UIAutomationNameProperty.</param>
+        /// <param name="width">The width.</param>
+        /// <param name="locationY">The location Y.</param>
+        public TreeItem(string id, string name, int width, int locationY)
+        {
+            this.Id = id;
+            this.Name = name;
+
+            // ReadSettings is empty, so the look comes only from Configurations and the static
+            // brush.
+            ReadSettings();
+
+            // Calculates the heigth, TreeItem has no children yet
+            int height = Configurations.ItemHeight;
+            // A new item is always one row tall; its height only grows through AddItem.
+            BoundingRectangle = new Rectangle(0, locationY, width, height);
+        }
+
+        //---------------------------------------------------------------
+        //styling stuff
+        private void ReadSettings()
+        {
+        }
+        //--------------------------------------------------------------------
+
+        private Rectangle myBoundingRectangle;
+        /// <summary>
+        /// Gets the BoundingRectangle that contains the <see cref="TreeItem"/> and all of it core-descendance.
+        /// </summary>
+        public Rectangle BoundingRectangle
+        {
+            get => myBoundingRectangle;
+            private set => myBoundingRectangle = value;
+        }
+
+        ///<summary>Static stuff- avoid new object allocations everytime that method is called.</summary>
+        private static Brush myTextBrush = new SolidBrush(Color.FromArgb(172, 172, 242));
+
+        /// <summary>
+        /// Gets all children nodes.
+        /// </summary>
+        public TreeItem[] Items
+        {
+            get
+            {
+                return myItems.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Adds a child node to the current item.
+        /// </summary>
+        /// <param name="id">The UIAutomationIdProperty</param>
+        /// <param name="name">The UIAutomationNameProperty</param>
+        public TreeItem AddItem(string id, string name)
+        {
+            // Each child is placed directly below the parent's current rectangle, so children
+            // stack in the order they are added.
+            int height = this.BoundingRectangle.Bottom;
+            TreeItem item = new TreeItem(id, name, this.BoundingRectangle.Width, height);
+            this.myItems.Add(item);
+
+            // Adding the heigth of the new node to the parent
+            this.BoundingRectangle = BoundingRectangle = new Rectangle(
+                this.BoundingRectangle.Left,
+                this.BoundingRectangle.Top,
+                this.BoundingRectangle.Width,
+                this.BoundingRectangle.Height + item.BoundingRectangle.Height);
+
+            return item;
+        }
+
+        internal void Draw(Graphics graphics)
+        {
+            // The text is drawn 2 pixels right of and 5 pixels below the top-left corner, with
+            // nothing clipping it to the rectangle.
+            graphics.DrawString(this.Name, Configurations.Font, myTextBrush, this.BoundingRectangle.Left + 2, this.BoundingRectangle.Top + 5);
+            // The rectangle drawn includes the children, so a parent's outline encloses its child
+            // rows.
+            graphics.DrawRectangle(Pens.Black, this.BoundingRectangle);
+        }
+    }
+}
