@@ -5,7 +5,7 @@ namespace TreeControl
     /// <summary>
     /// Exposes a variaty of settings for this library.
     /// </summary>
-    public static class Configurations
+    public static partial class Configurations
     {
         ///<summary>Gets the height in DPs of a <see cref="MeasurementItem"/>.</summary>
         public static int ItemHeight

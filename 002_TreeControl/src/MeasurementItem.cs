@@ -204,6 +204,15 @@ namespace TreeControl
 			}
 		}
 
+		/// <summary>
+		/// The name that UI Automation reads and writes: the label.
+		/// </summary>
+		public string Name
+		{
+			get { return Label; }
+			set { Label = value; }
+		}
+
 		public MeasurementType MeasurementType
 		{
 			get { return myMeasurementType; }
