@@ -2,38 +2,39 @@
 // control types that this project's code names, with Windows' own numbers.
 namespace System.Windows.Automation
 {
-    using System.Collections.Generic;
-
-    /// <summary>Identifies a property of an automation element.</summary>
-    public class AutomationProperty
+    /// <summary>Identifies a property, a pattern or a control type by its number.</summary>
+    public class AutomationIdentifier
     {
-        internal AutomationProperty(int id)
+        internal AutomationIdentifier(int id)
         {
             Id = id;
         }
 
-        /// <summary>Gets the numeric identifier.</summary>
+        /// <summary>Gets the numeric identifier, which providers answer with.</summary>
         public int Id { get; private set; }
+    }
+
+    /// <summary>Identifies a property of an automation element.</summary>
+    public class AutomationProperty : AutomationIdentifier
+    {
+        internal AutomationProperty(int id)
+            : base(id)
+        {
+        }
     }
 
     /// <summary>Identifies a control pattern.</summary>
-    public class AutomationPattern
+    public class AutomationPattern : AutomationIdentifier
     {
         internal AutomationPattern(int id)
+            : base(id)
         {
-            Id = id;
         }
-
-        /// <summary>Gets the numeric identifier.</summary>
-        public int Id { get; private set; }
     }
 
     /// <summary>Identifies the type of a control.</summary>
-    public class ControlType
+    public class ControlType : AutomationIdentifier
     {
-        /// <summary>Every control type by its identifier; filled before the fields below.</summary>
-        private static readonly Dictionary<int, ControlType> ourTypes = new Dictionary<int, ControlType>();
-
         public static readonly ControlType Button = new ControlType(50000);
         public static readonly ControlType ToolBar = new ControlType(50021);
         public static readonly ControlType Custom = new ControlType(50025);
@@ -42,19 +43,8 @@ namespace System.Windows.Automation
         public static readonly ControlType Pane = new ControlType(50033);
 
         private ControlType(int id)
+            : base(id)
         {
-            Id = id;
-            ourTypes[id] = this;
-        }
-
-        /// <summary>Gets the numeric identifier, which providers answer with.</summary>
-        public int Id { get; private set; }
-
-        /// <summary>Gets the control type with the given identifier, or null.</summary>
-        internal static ControlType LookupById(int id)
-        {
-            ControlType type;
-            return ourTypes.TryGetValue(id, out type) ? type : null;
         }
     }
 
