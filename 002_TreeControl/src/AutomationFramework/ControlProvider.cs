@@ -50,62 +50,73 @@ namespace AutomationFramework
 
         #region IRawElementProviderFragmentRoot, for the control
 
+        /// <summary>Gets the kind of provider: one in the control's own process.</summary>
         public ProviderOptions ProviderOptions
         {
             get { return ProviderOptions.ServerSideProvider; }
         }
 
+        /// <summary>Gets the provider of the control's window, which answers what this one leaves out.</summary>
         public IRawElementProviderSimple HostRawElementProvider
         {
             get { return OnUiThread(() => AutomationInteropProvider.HostProviderFromHandle(myControl.Handle)); }
         }
 
+        /// <summary>Gets the control's client area in screen coordinates.</summary>
         public System.Windows.Rect BoundingRectangle
         {
             get { return OnUiThread(() => ToScreen(myControl.ClientRectangle)); }
         }
 
+        /// <summary>Gets the root of the fragments: the control itself.</summary>
         public IRawElementProviderFragmentRoot FragmentRoot
         {
             get { return this; }
         }
 
+        /// <summary>Gets the ExpandCollapse pattern where the control has IsExpanded, and the mapped Value pattern.</summary>
         public object GetPatternProvider(int patternId)
         {
-            // The ExpandCollapse pattern goes through the control's own IsExpanded, where it has one.
             bool canExpand = myControl.GetType().GetProperty("IsExpanded", typeof(bool)) != null;
             return patternId == ExpandCollapsePatternIdentifiers.Pattern.Id && canExpand ? this : ValuePatternOf(this, myControl, patternId);
         }
 
+        /// <summary>Gets the mapped value of a property of the control.</summary>
         public object GetPropertyValue(int propertyId)
         {
             return PropertyOf(myControl, propertyId);
         }
 
+        /// <summary>Gets the control's first or last item; the window around it is not the control's to walk.</summary>
         public IRawElementProviderFragment Navigate(NavigateDirection direction)
         {
             return Navigate(null, null, this, myControl, -1, direction);
         }
 
+        /// <summary>Gets the runtime id, which is appended to the window's.</summary>
         public int[] GetRuntimeId()
         {
             return new int[] { AutomationInteropProvider.AppendRuntimeId };
         }
 
+        /// <summary>Gets no embedded fragment roots: the control holds none.</summary>
         public IRawElementProviderSimple[] GetEmbeddedFragmentRoots()
         {
             return null;
         }
 
+        /// <summary>Does nothing: the items take no focus.</summary>
         public void SetFocus()
         {
         }
 
+        /// <summary>Gets no element from a point: nothing here asks for it.</summary>
         public IRawElementProviderFragment ElementProviderFromPoint(double x, double y)
         {
             return null;
         }
 
+        /// <summary>Gets no focused item: the items take no focus.</summary>
         public IRawElementProviderFragment GetFocus()
         {
             return null;
@@ -115,31 +126,37 @@ namespace AutomationFramework
 
         #region Value and ExpandCollapse patterns, for the control
 
+        /// <summary>Gets the value at the control's client origin.</summary>
         public string Value
         {
             get { return ValueOf(myControl); }
         }
 
+        /// <summary>Gets whether the value is read-only: it is not.</summary>
         public bool IsReadOnly
         {
             get { return false; }
         }
 
+        /// <summary>Gets the state from the control's IsExpanded.</summary>
         public ExpandCollapseState ExpandCollapseState
         {
             get { return OnUiThread(() => (bool)Read(myControl, "IsExpanded") ? ExpandCollapseState.Expanded : ExpandCollapseState.Collapsed); }
         }
 
+        /// <summary>Sets the value at the control's client origin.</summary>
         public void SetValue(string value)
         {
             SetValueOf(myControl, value);
         }
 
+        /// <summary>Expands the control.</summary>
         public void Expand()
         {
             SetExpanded(true);
         }
 
+        /// <summary>Collapses the control.</summary>
         public void Collapse()
         {
             SetExpanded(false);
