@@ -64,13 +64,17 @@ namespace System.Windows.Automation
 
         private readonly IRawElementProviderSimple myProvider;
 
+        /// <summary>The provider of the window that hosts this element's provider, if any.</summary>
+        private readonly IRawElementProviderSimple myHost;
+
         /// <summary>The control whose window this element stands for; null inside a control.</summary>
         private readonly Control myControl;
 
         private RemoteElement(IRawElementProviderSimple provider)
         {
             myProvider = provider;
-            ControlProxy proxy = provider as ControlProxy ?? provider.HostRawElementProvider as ControlProxy;
+            myHost = provider.HostRawElementProvider;
+            ControlProxy proxy = provider as ControlProxy ?? myHost as ControlProxy;
             myControl = proxy == null ? null : proxy.Control;
         }
 
@@ -116,8 +120,7 @@ namespace System.Windows.Automation
             }
 
             object value = myProvider.GetPropertyValue(propertyId);
-            IRawElementProviderSimple host = myProvider.HostRawElementProvider;
-            return value == null && host != null ? host.GetPropertyValue(propertyId) : value;
+            return value == null && myHost != null ? myHost.GetPropertyValue(propertyId) : value;
         }
 
         /// <summary>Gets a neighbour: inside a control through its fragments, between windows through the controls.</summary>
