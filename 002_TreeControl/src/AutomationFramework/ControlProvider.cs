@@ -90,7 +90,7 @@ namespace AutomationFramework
         /// <summary>Gets the control's first or last item; the window around it is not the control's to walk.</summary>
         public IRawElementProviderFragment Navigate(NavigateDirection direction)
         {
-            return Navigate(null, null, this, myControl, -1, direction);
+            return Navigate(null, this, -1, direction);
         }
 
         /// <summary>Gets the runtime id, which is appended to the window's.</summary>
@@ -272,11 +272,18 @@ namespace AutomationFramework
             return new System.Windows.Rect(bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
 
+        /// <summary>Gets the object that a fragment of this control stands for.</summary>
+        private object ElementOf(IRawElementProviderFragment fragment)
+        {
+            ItemProvider item = fragment as ItemProvider;
+            return item == null ? myControl : item.Item;
+        }
+
         /// <summary>
-        /// Navigates from an element, which stands at the index in its parent element's public
-        /// Items; the control has no parent here. Null Items mean none.
+        /// Navigates from a fragment, which stands at the index in its parent's public Items; the
+        /// control has no parent here. Null Items mean none.
         /// </summary>
-        private IRawElementProviderFragment Navigate(IRawElementProviderFragment parent, object parentElement, IRawElementProviderFragment self, object element, int index, NavigateDirection direction)
+        private IRawElementProviderFragment Navigate(IRawElementProviderFragment parent, IRawElementProviderFragment self, int index, NavigateDirection direction)
         {
             return OnUiThread(delegate
             {
@@ -285,23 +292,23 @@ namespace AutomationFramework
                     case NavigateDirection.Parent:
                         return parent;
                     case NavigateDirection.NextSibling:
-                        return ItemAt(parent, parentElement, index + 1);
+                        return ItemAt(parent, index + 1);
                     case NavigateDirection.PreviousSibling:
-                        return ItemAt(parent, parentElement, index - 1);
+                        return ItemAt(parent, index - 1);
                     case NavigateDirection.FirstChild:
-                        return ItemAt(self, element, 0);
+                        return ItemAt(self, 0);
                     default:
-                        Array items = Read(element, "Items") as Array;
-                        return ItemAt(self, element, items == null ? -1 : items.Length - 1);
+                        Array items = Read(ElementOf(self), "Items") as Array;
+                        return ItemAt(self, items == null ? -1 : items.Length - 1);
                 }
             });
         }
 
-        private IRawElementProviderFragment ItemAt(IRawElementProviderFragment parent, object parentElement, int index)
+        private IRawElementProviderFragment ItemAt(IRawElementProviderFragment parent, int index)
         {
-            Array items = parentElement == null ? null : Read(parentElement, "Items") as Array;
+            Array items = parent == null ? null : Read(ElementOf(parent), "Items") as Array;
             bool inRange = items != null && index >= 0 && index < items.Length;
-            return inRange ? new ItemProvider(this, parent, parentElement, items.GetValue(index), index) : null;
+            return inRange ? new ItemProvider(this, parent, items.GetValue(index), index) : null;
         }
 
         /// <summary>The fragment provider of one item of the control.</summary>
@@ -309,17 +316,21 @@ namespace AutomationFramework
         {
             private readonly ControlProvider myRoot;
             private readonly IRawElementProviderFragment myParent;
-            private readonly object myParentElement;
             private readonly object myItem;
             private readonly int myIndex;
 
-            internal ItemProvider(ControlProvider root, IRawElementProviderFragment parent, object parentElement, object item, int index)
+            internal ItemProvider(ControlProvider root, IRawElementProviderFragment parent, object item, int index)
             {
                 myRoot = root;
                 myParent = parent;
-                myParentElement = parentElement;
                 myItem = item;
                 myIndex = index;
+            }
+
+            /// <summary>Gets the item served.</summary>
+            internal object Item
+            {
+                get { return myItem; }
             }
 
             public ProviderOptions ProviderOptions
@@ -364,7 +375,7 @@ namespace AutomationFramework
 
             public IRawElementProviderFragment Navigate(NavigateDirection direction)
             {
-                return myRoot.Navigate(myParent, myParentElement, this, myItem, myIndex, direction);
+                return myRoot.Navigate(myParent, this, myIndex, direction);
             }
 
             /// <summary>Gets the parent's runtime id followed by this item's index.</summary>
