@@ -1,8 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using AutomationFrameworkDemo;
 using Xunit;
@@ -30,6 +29,11 @@ namespace Tests
             get { return Find<RichTextBox>("richTextBox1").Text; }
         }
 
+        private string[] LogLines
+        {
+            get { return Log.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries); }
+        }
+
         public void Dispose()
         {
             myForm.Close();
@@ -48,7 +52,7 @@ namespace Tests
                     "Header State: Expanded", "Get First Child: Measurements", "Get Next Child: Length",
                     "Get Last Child: Depth", "Get Previous Child: Height"
                 },
-                Log.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
+                LogLines);
             Assert.False(Find<Button>("myButtonFindDemoApp").Enabled);
             Assert.True(Find<Button>("myButtonKillApplication").Enabled);
             Assert.Equal("Updated Node", Demo.LastMeasurementName());
@@ -98,7 +102,7 @@ namespace Tests
             Find<RadioButton>("myRadioButtonExpand").Checked = true;
             Click("myButtonGetExpandState");
 
-            Assert.Equal("Expanded Collapsed Expanded", string.Join(" ", Log.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)));
+            Assert.Equal("Expanded Collapsed Expanded", string.Join(" ", LogLines));
         }
 
         [Fact]
@@ -109,10 +113,8 @@ namespace Tests
 
             Click("myButtonGetChildBoundingRect");
 
-            string[] lines = Log.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.Equal(
-                new[] { "Measurements", "Length", "Width", "Height", "Updated Node" },
-                lines.Select(line => line.Substring(17, line.IndexOf(',') - 17)));
+            string[] lines = LogLines;
+            Assert.Equal(new[] { "Measurements", "Length", "Width", "Height", "Updated Node" }, ElementNames(lines));
             Assert.All(lines, line => Assert.EndsWith(",30", line));
         }
 
@@ -127,12 +129,10 @@ namespace Tests
             Click("myButtonGetCurrentValue");
             Click("myButtonGetChildBoundingRect");
 
-            string[] lines = Log.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = LogLines;
             Assert.Equal("ExpandCollapsePattern not supported by element", lines[0]);
             Assert.Equal("Fruits", lines[1]);
-            Assert.Equal(
-                new[] { "Fruits", "Apple", "Pear", "Vegetables", "Carrot", "Grains" },
-                lines.Skip(2).Select(line => line.Substring(17, line.IndexOf(',') - 17)));
+            Assert.Equal(new[] { "Fruits", "Apple", "Pear", "Vegetables", "Carrot", "Grains" }, ElementNames(lines.Skip(2)));
         }
 
         [Fact]
@@ -155,6 +155,12 @@ namespace Tests
                 demo.Kill();
                 demo.WaitForExit();
             }
+        }
+
+        /// <summary>Gets the names from Get Child Bounding Rectangle's lines: "Name of Element: X, ...".</summary>
+        private static IEnumerable<string> ElementNames(IEnumerable<string> lines)
+        {
+            return lines.Select(line => line.Substring(17, line.IndexOf(',') - 17));
         }
 
         private T Find<T>(string name) where T : Control
