@@ -121,7 +121,7 @@ namespace Tests
         [Fact]
         public void TreeControlChoice_MakesTheButtonsActOnTheTree()
         {
-            StartDemoAndFind();
+            Process demo = StartDemoAndFind();
             Find<RadioButton>("myRadioButtonTreeControl").Checked = true;
             ClearLog();
 
@@ -133,6 +133,16 @@ namespace Tests
             Assert.Equal("ExpandCollapsePattern not supported by element", lines[0]);
             Assert.Equal("Fruits", lines[1]);
             Assert.Equal(new[] { "Fruits", "Apple", "Pear", "Vegetables", "Carrot", "Grains" }, ElementNames(lines.Skip(2)));
+
+            // Found again after a kill, the buttons act on the measurement control, which is chosen.
+            Click("myButtonKillApplication");
+            demo.WaitForExit(5000);
+            StartDemoAndFind();
+            ClearLog();
+            Click("myButtonGetCurrentValue");
+
+            Assert.True(Find<RadioButton>("myRadioButtonMeasControl").Checked);
+            Assert.Equal("Measurements", Log.Trim());
         }
 
         [Fact]

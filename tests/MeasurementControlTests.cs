@@ -121,6 +121,32 @@ namespace Tests
             Assert.Equal(HitArea.None, Header.GetHitArea(new Point(Header.BoundingRectangle.Right - 1, 15)));
         }
 
+        [Fact]
+        public void Label_ChangedWhileExpanded_KeepsTheExpandedIcon()
+        {
+            AddChildren();
+            myControl.IsExpanded = true;
+
+            Header.Label = "Renamed";
+
+            Assert.Same(Field("ourExpandedIcon", null), Field("myExpandCollapseIcon", Header));
+        }
+
+        [Fact]
+        public void NeedToolTip_TellsWhetherTheLabelIsClipped()
+        {
+            Header.Label = new string('W', 40);
+            Assert.True(Header.NeedToolTip);
+
+            Header.Label = "Header";
+            Assert.False(Header.NeedToolTip);
+        }
+
+        private static object Field(string name, MeasurementItem item)
+        {
+            return typeof(MeasurementItem).GetField(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item);
+        }
+
         private static Point Center(Rectangle bounds)
         {
             return new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);

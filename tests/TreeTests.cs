@@ -24,6 +24,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AddItem_ToAnEarlierItem_GrowsItsAncestors_AndMovesTheItemsAfterThemDown()
+        {
+            Tree tree = new Tree { Width = 120 };
+            TreeItem fruits = tree.AddItem("fruits", "Fruits");
+            TreeItem grains = tree.AddItem("grains", "Grains");
+            TreeItem rice = grains.AddItem("rice", "Rice");
+            TreeItem apple = fruits.AddItem("apple", "Apple");
+            TreeItem red = apple.AddItem("red", "Red");
+            TreeItem pear = fruits.AddItem("pear", "Pear");
+
+            Assert.Equal(new Rectangle(0, 0, 120, 120), fruits.BoundingRectangle);
+            Assert.Equal(new Rectangle(0, 30, 120, 60), apple.BoundingRectangle);
+            Assert.Equal(60, red.BoundingRectangle.Top);
+            Assert.Equal(90, pear.BoundingRectangle.Top);
+            Assert.Equal(new Rectangle(0, 120, 120, 60), grains.BoundingRectangle);
+            Assert.Equal(150, rice.BoundingRectangle.Top);
+        }
+
+        [Fact]
         public void ValueFromPoint_GivesTheTopLevelItemForAPointOnAChild()
         {
             Tree tree = new Tree { Width = 120 };

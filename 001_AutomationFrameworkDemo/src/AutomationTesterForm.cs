@@ -117,11 +117,15 @@ namespace AutomationFrameworkDemo
                         AutomationElement.ClassNameProperty,
                         "MeasurementControl"));
 
+                // The tree can be chosen only when it was found.
+                myRadioButtonTreeControl.Enabled = myTreeControl != null;
+                myRadioButtonMeasControl.Checked = true;
+
                 // Find the tree structure
                 myAutomationElement = myMeasurementControl;
 
-                // The measurement control is the default target, matching the radio button that
-                // starts checked.
+                // The measurement control is the default target, and its radio button is checked
+                // again above, as after a kill the tree may still be chosen.
                 if (myAutomationElement != null)
                 {
                     // Enable all buttons as more functionalities are to be performed

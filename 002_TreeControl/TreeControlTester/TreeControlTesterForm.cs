@@ -28,8 +28,7 @@ namespace TreeControlTester
         /// </summary>
         private void myButtonRunTreeTest_Click(object sender, EventArgs e)
         {
-            // A Tree item stacks under the items before it with their children, so each item gets
-            // its children before the next item is added.
+            // A Tree item stacks under the items before it with their children.
             TreeItem fruits = myTree.AddItem("Fruits", "Fruits");
             fruits.AddItem("Apple", "Apple");
             fruits.AddItem("Pear", "Pear");

@@ -192,13 +192,15 @@ namespace TreeControl
 			set
 			{
 				myLabel = value;
+				Rectangle oldTextRectangle = myTextRectangle;
 				// Calculate label
 				myValuesAreCalculated = false;
 				// This only recomputes when the layout is stale, which the line above ensures. The
-				// repaint covers only the new label rectangle.
+				// repaint covers the old and the new label rectangles.
 				CalculateRectangles();
 				if (Parent != null)
 				{
+					Parent.Invalidate(oldTextRectangle);
 					Parent.Invalidate(myTextRectangle);
 				}
 			}
@@ -262,13 +264,16 @@ namespace TreeControl
 				SetBrushColor();
 				// This draws into the private 10 by 10 bitmap, not on the parent. The visible row
 				// updates only when the owner repaints.
-				DrawLabel(Graphics.FromImage(myGraphicsCreatorBitmap));
+				using (Graphics graphics = Graphics.FromImage(myGraphicsCreatorBitmap))
+				{
+					DrawLabel(graphics);
+				}
 			}
 		}
 		public bool NeedToolTip
 		{
-			get { return myToolTipNeeded; }
-			set { myToolTipNeeded = value; }
+			get { return myNeedToolTip; }
+			set { myNeedToolTip = value; }
 		}
 		public bool IsEnabled
 		{
@@ -407,7 +412,10 @@ namespace TreeControl
 		internal void CalculateRectangles()
 		{
 			// Throws once the item is disposed, because the helper bitmap is then null.
-			CalculateRectangles(Graphics.FromImage(myGraphicsCreatorBitmap));
+			using (Graphics graphics = Graphics.FromImage(myGraphicsCreatorBitmap))
+			{
+				CalculateRectangles(graphics);
+			}
 		}
 
 		internal void SetParent(System.Windows.Forms.Control parent)
@@ -483,10 +491,10 @@ namespace TreeControl
 					break;
 				case Behavior.AutoSeries:
 					mySeriesIcon = ourSeriesIcon;
-					myAutoMeasurementIcon = ourAutoEnabledIcon;
+					SetAutoMeasurementIcon(IsEnabled);
 					break;
 				case Behavior.Auto:
-					myAutoMeasurementIcon = ourAutoEnabledIcon;
+					SetAutoMeasurementIcon(IsEnabled);
 					break;
 			}
 		}
@@ -599,12 +607,12 @@ namespace TreeControl
 			// Set maximum width for measurement label width
 			int labelWidth = Width - myAutoIconRectangle.Right - (Configurations.GapForVerticalScroll + seriesIconWidth + gapBetweenIcons);
 
-			if (measureLabelSize.Width > labelWidth)
+			myNeedToolTip = measureLabelSize.Width > labelWidth;
+			if (myNeedToolTip)
 			{
 				measureLabelSize.Width = labelWidth;
 				// The measured width is clipped to the available room. The format below then trims
 				// with an ellipsis.
-				myNeedToolTip = true;
 			}
 			int textRectangleLocationY = (Configurations.ItemHeight - measureLabelSize.Height) / 2;
 			// Set location and size of text rectangle for measurement group name
@@ -628,14 +636,16 @@ namespace TreeControl
 			myItemBounds = new Rectangle(0, this.LocationY, this.Width, this.Height);
 
 			// Draw format for label
+			if (myDrawFormat != null)
+				myDrawFormat.Dispose();
 			myDrawFormat = new StringFormat();
 			myDrawFormat.Alignment = StringAlignment.Near;
 			myDrawFormat.LineAlignment = StringAlignment.Center;
 			myDrawFormat.Trimming = StringTrimming.EllipsisCharacter;
 			myDrawFormat.FormatFlags = StringFormatFlags.NoWrap;
 
-			// Every rebuild shows a group as collapsed again.
-			myExpandCollapseIcon = ourCollapsedIcon;
+			// Every rebuild shows a group's icon for its current state.
+			myExpandCollapseIcon = myIsExpanded ? ourExpandedIcon : ourCollapsedIcon;
 			myValuesAreCalculated = true;
 		}
 		#endregion
@@ -663,6 +673,11 @@ namespace TreeControl
 			{
 				myBackColorBrush.Dispose();
 				myBackColorBrush = null;
+			}
+			if (myDrawFormat != null)
+			{
+				myDrawFormat.Dispose();
+				myDrawFormat = null;
 			}
 		}
 		#endregion

@@ -59,8 +59,8 @@ namespace TreeControl
             // Re-calculating heigth according to alredy existing items
             int Y = 0;
             // Each new item goes directly under the whole subtree of the items before it.
-            // BoundingRectangle heights include the children already added, so children added
-            // later to an earlier item are not counted, and the later items do not move down.
+            // BoundingRectangle heights include the descendants, and an item that grows later moves
+            // the items after it down.
             foreach (TreeItem item in myItems)
             {
                 Y += item.BoundingRectangle.Height;
@@ -68,9 +68,11 @@ namespace TreeControl
 
             // Adding the item
             TreeItem newItem = new TreeItem(id, name, this.Width, Y);
+            newItem.mySiblings = myItems;
             // The control width is taken at this moment; resizing the Tree afterwards does not
             // resize items that already exist.
             myItems.Add(newItem);
+            this.Invalidate();
             return newItem;
         }
 

@@ -4,8 +4,8 @@ namespace TreeControl
     using System.Drawing;
 
     /// <summary>
-    /// A node with a fixed position. Its rectangle grows to cover its children as they are added,
-    /// and it never moves after construction.
+    /// A node whose rectangle grows to cover its descendants as they are added. It moves down by
+    /// as much as an item above it grows.
     /// </summary>
     public class TreeItem
     {
@@ -33,6 +33,16 @@ namespace TreeControl
         /// Holds the list of <see cref="TreeItem"/> child nodes.
         /// </summary>
         private List<TreeItem> myItems = new List<TreeItem>();
+
+        /// <summary>
+        /// The item that holds this one; null at level-1.
+        /// </summary>
+        private TreeItem myParent;
+
+        /// <summary>
+        /// The list that holds this item and its siblings: its parent's items, or the Tree's.
+        /// </summary>
+        internal List<TreeItem> mySiblings = new List<TreeItem>();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TreeItem"/> class.
@@ -98,16 +108,39 @@ namespace TreeControl
             // stack in the order they are added.
             int height = this.BoundingRectangle.Bottom;
             TreeItem item = new TreeItem(id, name, this.BoundingRectangle.Width, height);
+            item.myParent = this;
+            item.mySiblings = this.myItems;
             this.myItems.Add(item);
 
-            // Adding the heigth of the new node to the parent
-            this.BoundingRectangle = BoundingRectangle = new Rectangle(
-                this.BoundingRectangle.Left,
-                this.BoundingRectangle.Top,
-                this.BoundingRectangle.Width,
-                this.BoundingRectangle.Height + item.BoundingRectangle.Height);
+            // Adding the heigth of the new node to the parent and each of its ancestors, and moving
+            // the items after each of them down
+            for (TreeItem grown = this; grown != null; grown = grown.myParent)
+            {
+                grown.BoundingRectangle = new Rectangle(
+                    grown.BoundingRectangle.Left,
+                    grown.BoundingRectangle.Top,
+                    grown.BoundingRectangle.Width,
+                    grown.BoundingRectangle.Height + item.BoundingRectangle.Height);
+                for (int i = grown.mySiblings.IndexOf(grown) + 1; i < grown.mySiblings.Count; i++)
+                {
+                    grown.mySiblings[i].MoveDown(item.BoundingRectangle.Height);
+                }
+            }
 
             return item;
+        }
+
+        /// <summary>
+        /// Moves the item and its descendants down.
+        /// </summary>
+        /// <param name="height">The pixels to move by.</param>
+        private void MoveDown(int height)
+        {
+            myBoundingRectangle.Offset(0, height);
+            foreach (TreeItem child in myItems)
+            {
+                child.MoveDown(height);
+            }
         }
 
         internal void Draw(Graphics graphics)
