@@ -34,7 +34,6 @@ namespace TreeControlTester
             fruits.AddItem("Pear", "Pear");
             myTree.AddItem("Vegetables", "Vegetables").AddItem("Carrot", "Carrot");
             myTree.AddItem("Grains", "Grains");
-            myTree.Invalidate();
 
             // The first item is the header group; the others cover every Behavior.
             myMeasurementControl.AddMeasurementItem("Header", "Measurements", MeasurementType.MeasurementGroup, Behavior.Normal);

@@ -71,7 +71,6 @@ namespace TreeControl
 		private string myIdFromXmlMetadata;
 		private MeasurementType myMeasurementType;
 		private bool myIsAutoIconEnabled;
-		private bool myToolTipNeeded;
 		#endregion
 		#region Constructors
 
