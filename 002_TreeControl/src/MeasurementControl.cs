@@ -638,7 +638,7 @@ namespace TreeControl
             return item;
         }
 
-        /// <summary>Sets the delays for the tipÓs event handling.</summary>
+        /// <summary>Sets the delays for the tip's event handling.</summary>
         private void SetToolTipDelays()
         {
             myToolTip.AutoPopDelay = AUTO_POP_DELAY;
@@ -646,7 +646,7 @@ namespace TreeControl
             myToolTip.ReshowDelay = RESHOW_DELAY;
         }
 
-        /// <summary>When Header itÓs created, locate points for drawing vertical line.</summary>
+        /// <summary>When Header it's created, locate points for drawing vertical line.</summary>
         private void CalculatePoints()
         {
             Rectangle expanded = this.myHeaderItem.ExpandIconBounds;

@@ -9,10 +9,10 @@ namespace TreeControl
         /// <summary>Holds the Automation Id for a MeasurementItem.</summary>
         private string myId;
 
-        ///<summary>Holds the Automation Id for a MeasurementItemÕs parent.</summary>
+        ///<summary>Holds the Automation Id for a MeasurementItem's parent.</summary>
         private string myParentId;
 
-        ///<summary>Holds the Automation Id for a MeasurementItemÕs Grandparent.</summary>
+        ///<summary>Holds the Automation Id for a MeasurementItem's Grandparent.</summary>
         private string myGrandParentId;
 
         ///<summary>Holds wether we are on the beforeclick or the after click reference.</summary>
@@ -81,7 +81,7 @@ namespace TreeControl
             get { return myId; }
         }
 
-        /// <summary>Gets NodeÓs parent Automation Id.</summary>
+        /// <summary>Gets Node's parent Automation Id.</summary>
         public string ParentId
         {
             // Null when the event came from the one-argument constructor, which MeasurementControl
@@ -90,7 +90,7 @@ namespace TreeControl
         }
 
 
-        /// <summary>Gets NodeÓs grandparent Automation Id.</summary>
+        /// <summary>Gets Node's grandparent Automation Id.</summary>
         public string GrandparentId
         {
             get { return myGrandParentId; }
