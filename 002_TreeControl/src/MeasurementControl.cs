@@ -765,9 +765,9 @@ namespace TreeControl
             {
                 // A snapshot array is returned, so changes to the dictionary made later do not
                 // affect it.
-                MeasurementItem[] Items = new MeasurementItem[myMeasurementsCollection.Values.Count];
-                myMeasurementsCollection.Values.CopyTo(Items, 0);
-                return Items;
+                MeasurementItem[] items = new MeasurementItem[myMeasurementsCollection.Values.Count];
+                myMeasurementsCollection.Values.CopyTo(items, 0);
+                return items;
             }
         }
 

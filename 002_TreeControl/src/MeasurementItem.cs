@@ -472,18 +472,18 @@ namespace TreeControl
 		}
 
 
-		private void SetAutoMeasurementIcon(bool myIsEnabled)
+		private void SetAutoMeasurementIcon(bool isEnabled)
 		{
 			myAutoMeasurementIcon = IsEnabled ? ourAutoEnabledIcon : ourAutoDisabledIcon;
 		}
 
-		private void SetBehaviorIcon(Behavior myBehavior)
+		private void SetBehaviorIcon(Behavior behavior)
 		{
 			// Only the series image is cleared. The auto image stays as it was, and Draw shows it
 			// only for Auto or AutoSeries.
 			mySeriesIcon = null;
 
-			switch (myBehavior)
+			switch (behavior)
 			{
 				case Behavior.Series:
 					mySeriesIcon = ourSeriesIcon;
@@ -498,9 +498,9 @@ namespace TreeControl
 			}
 		}
 
-		private void SetStateIcon(State myLabelState)
+		private void SetStateIcon(State state)
 		{
-			switch (myLabelState)
+			switch (state)
 			{
 				case State.Unchecked:
 					myStateIcon = ourUncheckedIcon;
@@ -535,16 +535,16 @@ namespace TreeControl
 			Color textColor = IsEnabled ? Configurations.MenuItemTextColor : Configurations.MenuItemTextColorDisabled;
 			myTextBrush = new SolidBrush(textColor);
 
-			Color myBackColor = IsEnabled ? Configurations.MenuItemBackColor : Configurations.MenuItemBackColorDisabled;
+			Color backColor = IsEnabled ? Configurations.MenuItemBackColor : Configurations.MenuItemBackColorDisabled;
 
 			// The net effect is that an unselected row always uses the BackColor property, whether
 			// enabled or not. Selection overrides it with the highlight colour.
-			if (!myBackColor.Equals(this.BackColor))
+			if (!backColor.Equals(this.BackColor))
 			{
-				myBackColor = this.BackColor;
+				backColor = this.BackColor;
 			}
 
-			Color backColorUsed = IsSelected ? Configurations.MenuItemBackColorSelected : myBackColor;
+			Color backColorUsed = IsSelected ? Configurations.MenuItemBackColorSelected : backColor;
 
 			myBackColorBrush = new SolidBrush(backColorUsed);
 

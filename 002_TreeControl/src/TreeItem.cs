@@ -106,8 +106,8 @@ namespace TreeControl
         {
             // Each child is placed directly below the parent's current rectangle, so children
             // stack in the order they are added.
-            int height = this.BoundingRectangle.Bottom;
-            TreeItem item = new TreeItem(id, name, this.BoundingRectangle.Width, height);
+            int locationY = this.BoundingRectangle.Bottom;
+            TreeItem item = new TreeItem(id, name, this.BoundingRectangle.Width, locationY);
             item.myParent = this;
             item.mySiblings = this.myItems;
             this.myItems.Add(item);
