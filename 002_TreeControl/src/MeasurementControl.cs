@@ -301,8 +301,7 @@ namespace TreeControl
         /// <returns>The value contained in the point.</returns>
         public MeasurementItem ValueFromPoint(Point clientPoint)
         {
-            MeasurementItem value = this.GetClickedItem(clientPoint);
-            return value;
+            return this.GetClickedItem(clientPoint);
         }
 
         /// <summary>
@@ -733,7 +732,7 @@ namespace TreeControl
             this.myHeaderItem.ItemState = state;
 
             //set state
-            bool isEnabled = this.myInteractionState == InteractionState.Enabled ? true : false;
+            bool isEnabled = this.myInteractionState == InteractionState.Enabled;
             //same property for Disable
             if (setAll)
             {

@@ -85,8 +85,7 @@ namespace TreeControl
         {
             // Called through the automation mapping ("ValueFromPointProperty"); null means no item
             // is under the point.
-            TreeItem item = this.GetClickedItem(clientPoint);
-            return item;
+            return this.GetClickedItem(clientPoint);
         }
 
         /// <summary>

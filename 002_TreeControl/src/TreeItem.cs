@@ -84,7 +84,7 @@ namespace TreeControl
         }
 
         ///<summary>Static stuff- avoid new object allocations everytime that method is called.</summary>
-        private static Brush myTextBrush = new SolidBrush(Color.FromArgb(172, 172, 242));
+        private static Brush myTextBrush = new SolidBrush(Configurations.MenuItemTextColor);
 
         /// <summary>
         /// Gets all children nodes.
