@@ -84,7 +84,7 @@ namespace TreeControl
         }
 
         ///<summary>Static stuff- avoid new object allocations everytime that method is called.</summary>
-        private static Brush myTextBrush = new SolidBrush(Configurations.MenuItemTextColor);
+        private static Brush ourTextBrush = new SolidBrush(Configurations.MenuItemTextColor);
 
         /// <summary>
         /// Gets all children nodes.
@@ -147,7 +147,7 @@ namespace TreeControl
         {
             // The text is drawn 2 pixels right of and 5 pixels below the top-left corner, with
             // nothing clipping it to the rectangle.
-            graphics.DrawString(this.Name, Configurations.Font, myTextBrush, this.BoundingRectangle.Left + 2, this.BoundingRectangle.Top + 5);
+            graphics.DrawString(this.Name, Configurations.Font, ourTextBrush, this.BoundingRectangle.Left + 2, this.BoundingRectangle.Top + 5);
             // The rectangle drawn includes the children, so a parent's outline encloses its child
             // rows.
             graphics.DrawRectangle(Pens.Black, this.BoundingRectangle);
