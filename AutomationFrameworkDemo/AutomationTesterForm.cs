@@ -33,9 +33,6 @@ namespace AutomationFrameworkDemo
 
         #region Event Handler(s)
 
-        /***********
-         Exercise 1
-         ***********/
         private void myButtonFindDemoApp_Click(object sender, EventArgs e)
         {
             // Get the Demo App Process
@@ -318,7 +315,7 @@ namespace AutomationFrameworkDemo
 
         #endregion Event handlers for other controls
         
-        #region Exercise 2 Functions
+        #region Control selection
 
         /// <summary>
         /// Attached only to the tree button, this handler runs on both check and uncheck, so it
@@ -337,6 +334,6 @@ namespace AutomationFrameworkDemo
             }
         }
 
-        #endregion Exercise 2 Functions
+        #endregion Control selection
     }
 }
